@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CH;
+using static CH;
 
 /// <summary>
 /// Script for Shop Scene

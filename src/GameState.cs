@@ -1,0 +1,12 @@
+/// <summary>
+/// States of a round.
+/// </summary>
+public enum GameState {
+    NEXT,
+    IDLE,
+    MOVE,
+    ONFIRE,
+    DEAD,
+    FAIL,
+    TRANS
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Marks a game; nothing calls through it.
+/// </summary>
+public interface IBaseGame {
+}
