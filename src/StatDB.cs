@@ -12,7 +12,7 @@ public class StatDB : MonoBehaviour {
         stat.text
             += "\navgScore: " +  OG.Datastore.GameDb.avgScore
             + "\nhighscore: " + OG.Datastore.GameDb.highscore
-            + "\nlastHighscore: " + OG.Datastore.GameDb.highscore
+            + "\nlastHighscore: " + OG.Datastore.GameDb.lastHighscore
             + "\nnumOfNewHighscores: " + OG.Datastore.GameDb.numOfNewHighscores
             + "\nnumOfRetries: " + OG.Datastore.GameDb.numOfRetries
             + "\ntotalCoinsEarned: " + OG.Datastore.GameDb.totalCoinsEarned
