@@ -312,7 +312,6 @@ namespace UnityEngine
 
         public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         /// <summary>Turns about the axis in the object's own space.</summary>
         public void Rotate(Vector3 axis, float angle) => lr = lr * Quaternion.AngleAxis(angle, axis);
@@ -341,9 +340,6 @@ namespace UnityEngine
             }
             EngineHost.Refresh(go);
         }
-
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
     }
 
     public class RectTransform : Transform

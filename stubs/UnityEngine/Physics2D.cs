@@ -61,7 +61,6 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     public static class Physics2D
