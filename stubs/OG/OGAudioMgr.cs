@@ -8,17 +8,11 @@ public class OGAudioMgr : Singleton<OGAudioMgr> {
     public bool bgmPaused;
     public bool bgmEnabled = true;
     public bool sfxEnabled = true;
-    /// <summary>
-    /// The last effect played.
-    /// </summary>
-    public AudioClip lastSfx;
 
     /// <summary>
-    /// args are name / value pairs ("pitch", 1f, "volume", 1f); dropped while effects are off.
+    /// args are name / value pairs ("pitch", 1f, "volume", 1f); with no sound device, nothing plays.
     /// </summary>
     public void PlaySfx(AudioClip clip, params object[] args) {
-        if (!sfxEnabled) return;
-        lastSfx = clip;
     }
 
     public void PlayBgm(AudioClip clip, bool loop) {
