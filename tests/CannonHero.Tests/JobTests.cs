@@ -12,8 +12,6 @@ using static Session;
 public class JobTests {
     const int Body = 28, Head = 33, Flat = 3;
 
-    static void Play() => Do("wait 1", "click PlayButton", "wait 1");
-
     [Fact]
     public void StartShowsHomeAndSavesANewPlayer() {
         string screen = Start();

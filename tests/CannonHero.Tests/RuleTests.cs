@@ -12,9 +12,6 @@ using Xunit;
 public class RuleTests {
     static CannonHero G => CH.Game;
 
-    /// <summary>From the home screen into a round, standing in IDLE before the first enemy.</summary>
-    static void Play() => Session.Do("wait 1", "click PlayButton", "wait 1");
-
     /// <summary>A collider to hand to OnTriggerEnter2D; disabled and far off, so physics ignores it.</summary>
     static Collider2D Col(string name) {
         GameObject go = new GameObject(name);
@@ -174,7 +171,7 @@ public class RuleTests {
     [Fact]
     public void Enemy_HeadshotsAndBodyHits_ComboAndUltraKill_IgnoredHits() {
         Session.Start();
-        Play();
+        Session.Play();
         Enemy target = G.targetEnemy;
         Assert.Equal((1, 1), (G.curEnemyID, target.id));
         Enemy other = G.stageSet2.enemy1;
@@ -222,7 +219,7 @@ public class RuleTests {
     [Fact]
     public void CannonHero_TouchesIgnoredWhilePausedOrOutsideIdle() {
         Session.Start();
-        Play();
+        Session.Play();
         float rest = GunAngle;
 
         Hit(G.targetEnemy, "TestATK");             // a kill without a shot: the hero walks
@@ -266,7 +263,7 @@ public class RuleTests {
     [Fact]
     public void CannonHero_ReviveForCoinsFacesTheSameEnemyAgain() {
         Session.Start();
-        Play();
+        Session.Play();
         Enemy enemy = G.targetEnemy;
         Session.Db.curCoin = 80;
         G.isGameOver = true;                       // a miss: the enemy shoots back
@@ -290,7 +287,7 @@ public class RuleTests {
     [Fact]
     public void CannonHero_StageSetsLeapfrogOnEverySecondScoredStep() {
         Session.Start();
-        Play();
+        Session.Play();
         StageSet s1 = G.stageSet1, s2 = G.stageSet2;
         (float, int, float, int) Sets() => ((float)Math.Round(s1.transform.localPosition.x, 2), s1.baseNum,
             (float)Math.Round(s2.transform.localPosition.x, 2), s2.baseNum);
@@ -368,7 +365,7 @@ public class RuleTests {
         // hero index, shots normally, shots on bravo fire (0: no bravo rule)
         foreach (var (idx, normal, bravo) in new[] { (7, 3, 0), (6, 3, 7), (8, 3, 5), (9, 5, 15) }) {
             Session.StartWithHero(idx);
-            Play();
+            Session.Play();
             Hero hero = G.hero;
             string name = OGKey.heroName[idx];
             Assert.Equal(name + "(Clone)", hero.name);
@@ -413,7 +410,7 @@ public class RuleTests {
     [Fact]
     public void Projectiles_EndOnBoundaryWallTowerAndHero_ByTheirOwnRules() {
         Session.Start();
-        Play();
+        Session.Play();
 
         // The lightning ends the round when it fades without having hit an enemy or a head.
         GameObject bolt = UnityEngine.Object.Instantiate(G.electricBallObj);

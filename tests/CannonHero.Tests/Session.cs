@@ -41,6 +41,9 @@ static class Session {
 
     public static GameDb Db => OG.Datastore.GameDb;
 
+    /// <summary>From the home screen into a round, standing in IDLE before the first enemy.</summary>
+    public static void Play() => Do("wait 1", "click PlayButton", "wait 1");
+
     /// <summary>Holds the touch for that many frames, releases, and reads the screen a second later.</summary>
     public static string Shoot(int frames) => Do("down", "wait " + (frames / 60f).ToString(System.Globalization.CultureInfo.InvariantCulture), "up", "wait 1");
 
