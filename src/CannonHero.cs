@@ -306,7 +306,7 @@ public class CannonHero : MonoBehaviour, IBaseGame {
 					
 					if (Camera.main.transform.localPosition.x < targetMoveCam) {
 						Camera.main.transform.localPosition += new Vector3(0.08f, 0, 0);
-						if (Camera.main.transform.localPosition.x > targetMoveCam) {
+						if (Camera.main.transform.localPosition.x >= targetMoveCam) {
 							Camera.main.transform.localPosition = new Vector3(targetMoveCam, Camera.main.transform.localPosition.y, Camera.main.transform.localPosition.z);
 							bgScroller.Advance(false);
 							gameStatus = GameState.NEXT;

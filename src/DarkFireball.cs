@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class DarkFireball : MonoBehaviour {
     public GameObject tail;
+    // Keeps a second collider in the same physics step from exploding it again.
+    private System.Boolean isHit;
 
     public DarkFireball() {}
 
@@ -44,9 +46,10 @@ public class DarkFireball : MonoBehaviour {
 
     private void OnTriggerEnter2D(UnityEngine.Collider2D coll) {
         // Pickups, ATK objects and anything hit after game over are passed through with no effect.
-        if (CH.Game.isGameOver || coll.gameObject.name.Contains("Gem") || coll.gameObject.name.Contains("Coin") || coll.gameObject.name.Contains("ATK")) {
+        if (isHit || CH.Game.isGameOver || coll.gameObject.name.Contains("Gem") || coll.gameObject.name.Contains("Coin") || coll.gameObject.name.Contains("ATK")) {
             return ;
         }
+        isHit = true;
         // Hitting a boundary ends the game and removes the fireball without any explosion effect.
         if (coll.gameObject.name.Contains("Boundary")) {
             CH.Game.isGameOver = true;
@@ -85,9 +88,7 @@ public class DarkFireball : MonoBehaviour {
                 UnityEngine.GameObject go = UnityEngine.Object.Instantiate<GameObject>(CH.Game.fireObj);
                 go.GetComponent<UnityEngine.SpriteRenderer>().color = new UnityEngine.Color(0.2f, 0f, UnityEngine.Random.Range(0.5f, 1f));
                 go.transform.position = transform.position + new UnityEngine.Vector3(UnityEngine.Random.Range(-0.2f, 0.2f), UnityEngine.Random.Range(-0.2f, 0.2f), 0f);
-                // This force is applied to the fireball, not to the new fire particle, and the
-                // fireball is destroyed at the end of this method.
-                transform.GetComponent<UnityEngine.Rigidbody2D>().AddForce(new UnityEngine.Vector2(UnityEngine.Random.Range(-10, 10), UnityEngine.Random.Range(40, 120)));
+                go.GetComponent<UnityEngine.Rigidbody2D>().AddForce(new UnityEngine.Vector2(UnityEngine.Random.Range(-10, 10), UnityEngine.Random.Range(40, 120)));
                 go.transform.localScale *= 1.5f;
             }
         }

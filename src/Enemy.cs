@@ -234,8 +234,8 @@ public class Enemy : MonoBehaviour {
 	private void OpenChest() {
 		/* generate coins */
 		for (int i = 0; i < 15; i++) {
-			// Each of the 15 drops is tested for gem4 first, then gem3, and falls through to a
-			// one-point coin.
+			// Each of the 15 drops is tested for gem4 first, then gem3, gem2 and gem1, and falls
+			// through to a one-point coin.
 			if ((Random.Range(0, 100) % 13) == 0) {
 				GameObject tmpObj = GameObject.Instantiate(CH.Game.gem4Obj);
 				tmpObj.transform.position = this.transform.position;
@@ -244,11 +244,11 @@ public class Enemy : MonoBehaviour {
 				GameObject tmpObj = GameObject.Instantiate(CH.Game.gem3Obj);
 				tmpObj.transform.position = this.transform.position;
 				tmpObj.GetComponent<Coin>().SetPrice(15);
-			} else if ((Random.Range(0, 100) % 7) == 10) {
+			} else if ((Random.Range(0, 100) % 7) == 0) {
 				GameObject tmpObj = GameObject.Instantiate(CH.Game.gem2Obj);
 				tmpObj.transform.position = this.transform.position;
 				tmpObj.GetComponent<Coin>().SetPrice(3);
-			} else if ((Random.Range(0, 100) % 5) == 5) {
+			} else if ((Random.Range(0, 100) % 5) == 0) {
 				GameObject tmpObj = GameObject.Instantiate(CH.Game.gem1Obj);
 				tmpObj.transform.position = this.transform.position;
 				tmpObj.GetComponent<Coin>().SetPrice(2);

@@ -45,8 +45,8 @@ public class FirePoint : MonoBehaviour {
                 go.transform.position = transform.position + new UnityEngine.Vector3(UnityEngine.Random.Range(-0.2f, 0.2f), 0f, 0f);
             }
         }
-        // Wrapping at 60 keeps the counter small; 60 is a multiple of both 9 and 3 only at 0 for
-        // 3, so NORMAL spawns at 0, 9 ... 54 and then straight again at 0.
-        frameNum = (frameNum + 1) % 60;
+        // Wrapping at 54, a multiple of both 9 and 3, keeps the counter small and the spawn gaps
+        // even.
+        frameNum = (frameNum + 1) % 54;
     }
 }

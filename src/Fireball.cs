@@ -7,6 +7,8 @@ using UnityEngine;
 public class Fireball : MonoBehaviour {
 
 public GameObject tail;
+  // Keeps a second collider in the same physics step from exploding it again.
+  bool isHit;
   // Use this for initialization
   void Start () {
         // Matches the trail's draw order to the sprite's so the trail is not hidden behind or
@@ -62,9 +64,10 @@ public GameObject tail;
   void OnTriggerEnter2D(Collider2D coll) {
     // Gems and coins never trigger an explosion, and once the game is over further hits are
     // ignored.
-    if (CH.Game.isGameOver || coll.gameObject.name.Contains("Gem") || coll.gameObject.name.Contains("Coin")) {
+    if (isHit || CH.Game.isGameOver || coll.gameObject.name.Contains("Gem") || coll.gameObject.name.Contains("Coin")) {
       return;
     }
+    isHit = true;
 
     // Reaching the boundary ends the round at once, with no sound and no particles.
     if (coll.gameObject.name.Contains("Boundary")) {
@@ -115,11 +118,9 @@ public GameObject tail;
         smokeParticles.GetComponent<Smoke>().type = Smoke.Type.SHRINK;
       } else {
         GameObject fireParticles = (GameObject)Instantiate(CH.Game.fireObj);
-        fireParticles.GetComponent<SpriteRenderer>().color += new Color(0, Random.Range(-0.2f, 0.4f), 0);
+        fireParticles.GetComponent<SpriteRenderer>().color += new Color(0, Random.Range(-0.2f, 0.4f), 0, 0);
         fireParticles.transform.position = this.transform.position + new Vector3(Random.Range(-0.2f, 0.2f), Random.Range(-0.2f, 0.2f), 0);
-        // This force goes to the fireball's own body, not the fire particle, and the fireball is
-        // destroyed at the end of this call.
-        this.GetComponent<Rigidbody2D>().AddForce(
+        fireParticles.GetComponent<Rigidbody2D>().AddForce(
             new Vector2(
               (float)Random.Range(-10, 10),
               (float)Random.Range(40, 120)

@@ -6,6 +6,8 @@ using UnityEngine;
 public class FireworkRocket : MonoBehaviour {
 
 public GameObject tail;
+  // Keeps a second collider in the same physics step from exploding it again.
+  bool isHit;
   // Use this for initialization
   void Start () {
         tail.GetComponent<TrailRenderer>().sortingOrder = GetComponent<SpriteRenderer>().sortingOrder;
@@ -39,9 +41,10 @@ public GameObject tail;
 
   void OnTriggerEnter2D(Collider2D coll) {
     // Gems, coins and hits after game over are ignored.
-    if (CH.Game.isGameOver || coll.gameObject.name.Contains("Gem") || coll.gameObject.name.Contains("Coin")) {
+    if (isHit || CH.Game.isGameOver || coll.gameObject.name.Contains("Gem") || coll.gameObject.name.Contains("Coin")) {
       return;
     }
+    isHit = true;
 
     // The boundary ends the round silently, without sparks.
     if (coll.gameObject.name.Contains("Boundary")) {

@@ -106,9 +106,8 @@ public class HeroReaper : Hero
 	{
 		while (true)
 		{
-			// While paused, this waits one frame but then still falls through to the rotate step
-			// below.
-			if (CH.Game.isPaused)
+			// While paused, this waits frame by frame before the rotate step below.
+			while (CH.Game.isPaused)
 			{
 				yield return null;
 			}

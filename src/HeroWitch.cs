@@ -48,13 +48,13 @@ public class HeroWitch : Hero {
         for (System.Int32 i = 0; i < 10; i++) {
             go = UnityEngine.Object.Instantiate<GameObject>(CH.Game.lightningSmokeObj);
             go.transform.localScale *= UnityEngine.Random.Range(0.3f, 0.5f);
+            UnityEngine.Vector3 force = spd;
             if (IsOnBravoFire()) {
                 go.transform.localScale *= 1.5f;
-                // This doubles spd on every pass while bravo fire is on, so the tenth smoke puff
-                // gets 50 * 2^10 = 51200 along the gun direction.
-                spd *= 2f;
+                // Bravo fire doubles each smoke puff's push.
+                force *= 2f;
             }
-            go.GetComponent<UnityEngine.Rigidbody2D>().AddForce(spd);
+            go.GetComponent<UnityEngine.Rigidbody2D>().AddForce(force);
             go.transform.position = firePoint.transform.position + new UnityEngine.Vector3(UnityEngine.Random.Range(-0.25f, 0.5f), UnityEngine.Random.Range(-0.2f, 0.2f), 0f);
         }
         // Recoil: the gun jumps back 0.1 and tweens forward by 0.1 over 0.2 seconds, ending where

@@ -21,6 +21,7 @@ public class HomeScene : BaseScene {
     Vector3 ori_shop_pos;
     Vector3 ori_sound_pos;
     Vector3 ori_music_pos;
+    Vector3 ori_title_pos;
 
     float spd = 0.5f;
 
@@ -34,6 +35,7 @@ public class HomeScene : BaseScene {
         ori_sound_pos = soundButton.transform.localPosition;
         ori_music_pos = musicButton.transform.localPosition;
         ori_shop_pos = shopButton.transform.localPosition;
+        ori_title_pos = titleImage.transform.localPosition;
     }
 
     /// <summary>
@@ -74,7 +76,7 @@ public class HomeScene : BaseScene {
     /// </summary>
     void OnOpenEnd() {
         newCharNoteImage.gameObject.SetActive(OG.Datastore.GameDb.hasNewCharacter);
-        // Starts an endless 5-unit bob from the title's current y.
+        // Starts an endless 5-unit bob from the title's resting y; Close ends it.
         LeanTween.moveLocalY(titleImage.gameObject, titleImage.transform.localPosition.y + 5f, 1f).setLoopPingPong();
         playButton.interactable = true;
     }
@@ -86,6 +88,9 @@ public class HomeScene : BaseScene {
     public override void Close() {
         playButton.interactable = false;
 
+        // Ends the title's bob and puts the title back where the next bob starts from.
+        LeanTween.cancel(titleImage.gameObject);
+        titleImage.transform.localPosition = ori_title_pos;
         LeanTween.alpha(titleImage.rectTransform, 0f, spd);
         LeanTween.textAlpha(bestText.rectTransform, 0f, spd);
         LeanTween.alpha(bestImage.rectTransform, 0f, spd);

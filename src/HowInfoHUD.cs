@@ -52,9 +52,9 @@ public class HowInfoHUD : MonoBehaviour
 
     void UpdateTips ()
     {
-        // Players with a best score under 50 get gameplay tips; everyone else gets an empty
-        // string.
-        if (OG.Datastore.GameDb.bestScore < 50)
+        // Players with a best score from 5 to 49 get gameplay tips, those under 5 the two basic
+        // ones; everyone else gets an empty string.
+        if (OG.Datastore.GameDb.bestScore >= 5 && OG.Datastore.GameDb.bestScore < 50)
         {
             // Range(0,100) % 5 is slightly uneven: cases 0 through 4 each get 20 of the 100
             // values, so here it happens to be even.

@@ -105,6 +105,7 @@ public class ResultScene : BaseScene {
         if (AppLovin.IsIncentInterstitialReady()) {
             reviveAdImage.gameObject.SetActive(AppLovin.IsIncentInterstitialReady());
         } else {
+            reviveAdImage.gameObject.SetActive(false);
             AppLovin.LoadRewardedInterstitial();
         }
 

@@ -73,6 +73,9 @@ public class JobTests {
         int coins = Db.curCoin;
         screen = Shoot(37);
         Assert.Contains("Info2Text: ULTRA KILL +5 pts", screen);
+        string[] drops = Object.FindObjectsOfType<Coin>().Select(c => c.name).ToArray();
+        Assert.Contains("Gem1(Clone)", drops);
+        Assert.Contains("Gem2(Clone)", drops);
         Assert.Contains("ScoreText: 11", screen);
         Assert.Equal(0, CH.Game.bravo);
         Do("wait 3");
@@ -139,6 +142,13 @@ public class JobTests {
         Assert.Equal(1, Db.vdoContinueNum);
         Assert.False(CH.Game.hero.isDead);
         Assert.True(CH.Game.touchArea.activeInHierarchy);
+
+        Shoot(Flat);
+        AppLovin.SetUnityAdListener("NoListener");   // an ad shows and the next one has not loaded
+        AppLovin.ShowRewardedInterstitial();
+        screen = Do("wait 5");
+        Assert.DoesNotContain("ReviveText", screen);
+        Assert.Contains("no button named ReviveAdButton is visible", Do("click ReviveAdButton"));
     }
 
     [Fact]
@@ -161,6 +171,8 @@ public class JobTests {
     [Fact]
     public void PauseByButtonAndBackgroundResumeAndHome() {
         Start();
+        Transform title = CH.GM.homeScene.titleImage.transform;
+        float rest = title.localPosition.y;
         Play();
         string screen = Do("click PauseButton", "down", "wait 1");
         Assert.Contains("PauseTitleText: PAUSED", screen);
@@ -176,6 +188,13 @@ public class JobTests {
         Assert.Contains("BestText: BEST 0", screen);
         Assert.DoesNotContain("ScoreText", screen);
         Assert.False(CH.Game.isPaused);
+
+        // Each return home bobs the title from its resting place again.
+        for (int i = 0; i < 3; i++) Do("click PlayButton", "wait 1.3", "click PauseButton", "click HomeButton", "wait 0.2");
+        for (int i = 0; i < 30; i++) {
+            Do("wait 0.1");
+            Assert.InRange(title.localPosition.y, rest, rest + 5f);
+        }
     }
 
     [Fact]
